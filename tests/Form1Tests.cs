@@ -52,25 +52,26 @@ namespace TallaTo.Tests
         static (string text, bool labelShown, bool okDisabled) ClickOk(Form1 form)
         {
             var result = (text: (string)null, labelShown: false, okDisabled: false);
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            using (var timer = new Timer { Interval = 100 })
             {
-                foreach (Form open in Application.OpenForms)
+                timer.Tick += (s, e) =>
                 {
-                    if (open is Form1)
-                        continue;
-                    timer.Stop();
-                    var field = open.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    result.text = open.Text + ": " + field?.GetValue(open);
-                    result.labelShown = form.Controls["label1"].Visible;
-                    result.okDisabled = !form.Controls["button1"].Enabled;
-                    open.Close();
-                    return;
-                }
-            };
-            timer.Start();
-            ((Button)form.Controls["button1"]).PerformClick();
-            timer.Dispose();
+                    foreach (Form open in Application.OpenForms)
+                    {
+                        if (open is Form1)
+                            continue;
+                        timer.Stop();
+                        var field = open.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        result.text = open.Text + ": " + field?.GetValue(open);
+                        result.labelShown = form.Controls["label1"].Visible;
+                        result.okDisabled = !form.Controls["button1"].Enabled;
+                        open.Close();
+                        return;
+                    }
+                };
+                timer.Start();
+                ((Button)form.Controls["button1"]).PerformClick();
+            }
             return result;
         }
 
