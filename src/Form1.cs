@@ -44,8 +44,7 @@ namespace TallaTo
         {
             char[] arySource = strSource.ToCharArray();
             Array.Reverse(arySource);
-            string strResult = new string(arySource);
-            return strResult;
+            return new string(arySource);
         }
 
         private void OnCLick_OK(object sender, EventArgs e)
@@ -146,8 +145,7 @@ namespace TallaTo
                 //x86
 #pragma warning disable CA1416 // Validate platform compatibility
                 strSubKey = $"SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{{{strZALDELIXCode}}}";
-                string strCommand = $"/x {{{strZALDELIXCode}}} /quiet /norestart keepuserdata=yes";
-                Process systemProcess = Process.Start("msiexec.exe", strCommand);
+                Process systemProcess = Process.Start("msiexec.exe", $"/x {{{strZALDELIXCode}}} /quiet /norestart keepuserdata=yes");
                 systemProcess.WaitForExit();
                 systemProcess.Close();
                 using (var subkey = Registry.LocalMachine.OpenSubKey(strSubKey))
