@@ -33,7 +33,7 @@ namespace TallaTo
             this.button1.TabIndex = 0;
             this.button1.Text = "OK";
             this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.OnCLick_OK);
+            this.button1.Click += new System.EventHandler(this.OnClick_OK);
             // 
             // button2
             // 

@@ -47,7 +47,7 @@ namespace TallaTo
             return new string(arySource);
         }
 
-        private void OnCLick_OK(object sender, EventArgs e)
+        private void OnClick_OK(object sender, EventArgs e)
         {
             //Uninstall ZALDELIX 2025 Language Packs
             label1.Visible = true;
@@ -231,9 +231,9 @@ namespace TallaTo
         public string strRegionCode { get; set; }
         public string strLanguageID { get; set; }
 
-        public LANGUAGE(string langauge, string abbrLan, string regionCode, string lanID)
+        public LANGUAGE(string language, string abbrLan, string regionCode, string lanID)
         {
-            strLanguage = langauge;
+            strLanguage = language;
             strAbbrLan = abbrLan;
             strRegionCode = regionCode;
             strLanguageID = lanID;
