@@ -140,7 +140,7 @@ namespace TallaTo
                 string strZALDELIXExCode = "48395E65-A001-0000-A200-E52B17487B00";
                 // This follows the same pattern as the per-language upgrade code, using "0000" for the
                 // ID. "0000" reversed is still "0000".
-                string strUpgradeCode1 = "9CA40CEF100A00001A10AB5B838998A8";
+                string strZALDELIXUpgradeCode = "9CA40CEF100A00001A10AB5B838998A8";
 
                 //x86
 #pragma warning disable CA1416 // Validate platform compatibility
@@ -165,8 +165,8 @@ namespace TallaTo
                     }
                     Registry.LocalMachine.DeleteSubKeyTree(strSubKey, false);
                     Registry.LocalMachine.DeleteSubKeyTree($"SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{{{strZALDELIXExCode}}}", false);
-                    Registry.LocalMachine.DeleteSubKeyTree($"SOFTWARE\\Classes\\Installer\\Products\\{strUpgradeCode1}", false);
-                    Registry.ClassesRoot.DeleteSubKeyTree($"Installer\\Products\\{strUpgradeCode1}", false);
+                    Registry.LocalMachine.DeleteSubKeyTree($"SOFTWARE\\Classes\\Installer\\Products\\{strZALDELIXUpgradeCode}", false);
+                    Registry.ClassesRoot.DeleteSubKeyTree($"Installer\\Products\\{strZALDELIXUpgradeCode}", false);
                     // This is the parent of the per-language keys deleted earlier, so any of those
                     // still left go with it.
                     Registry.LocalMachine.DeleteSubKeyTree($"Software\\EVNOTEC\\ZALDELIX\\2025", false);
@@ -193,8 +193,8 @@ namespace TallaTo
                         }
                         Registry.LocalMachine.DeleteSubKeyTree(strSubKey, false);
                         Registry.LocalMachine.DeleteSubKeyTree($"SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\{{{strZALDELIXExCode}}}", false);
-                        Registry.LocalMachine.DeleteSubKeyTree($"SOFTWARE\\Wow6432Node\\Classes\\Installer\\Products\\{strUpgradeCode1}", false);
-                        Registry.ClassesRoot.DeleteSubKeyTree($"Installer\\Wow6432Node\\Products\\{strUpgradeCode1}", false);
+                        Registry.LocalMachine.DeleteSubKeyTree($"SOFTWARE\\Wow6432Node\\Classes\\Installer\\Products\\{strZALDELIXUpgradeCode}", false);
+                        Registry.ClassesRoot.DeleteSubKeyTree($"Installer\\Wow6432Node\\Products\\{strZALDELIXUpgradeCode}", false);
                         Registry.LocalMachine.DeleteSubKeyTree($"Software\\Wow6432Node\\EVNOTEC\\ZALDELIX\\2025", false);
                         Registry.CurrentUser.DeleteSubKeyTree($"Software\\Wow6432Node\\EVNOTEC\\ZALDELIX\\2025", false);
                         Registry.LocalMachine.DeleteSubKeyTree($"Software\\Wow6432Node\\EVNOTEC\\ZALDELIX\\ZRX\\2025", false);
